@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
-using Microsoft.Xaml.Behaviors;
+using System.Windows.Interactivity;
 
 namespace UpdaterWrapperDotNet.WPFDialogs.AttachedBehaviors
 {
