@@ -41,7 +41,8 @@ namespace UpdaterWrapperDotNet.WPFDialogs.AttachedBehaviors
         {
             // Cancelling keeps the Window alive; a closed WPF window cannot be shown again.
             e.Cancel = true;
-            _attachedElement.Hide();
+            // Clearing the flag hides the window through coercion and tells a two-way bound source.
+            SetCurrentValue(IsWindowOpenProperty, false);
         }
 
         public bool IsWindowOpen
