@@ -151,7 +151,7 @@ namespace UpdaterWrapperDotNet.WPFDialogs.AttachedBehaviors
             // Coercion runs on every SetValue, including a set to an equal value when no change
             // callback fires, so a repeated animation step still repositions. The value itself is
             // passed through unchanged.
-            return (double)value;
+            return value;
         }
         //PixelsPerFrame has changed so reposition the Popup
         private void OnPixelsPerFrameChanged()

@@ -61,7 +61,7 @@ namespace UpdaterWrapperDotNet.WPFDialogs.AttachedBehaviors
         private static object CoerceIsWindowOpen(DependencyObject d, object value)
         {
             ((WindowController)d).UpdateWindowVisibility((bool)value);
-            return (bool)value;
+            return value;
         }
 
         private void UpdateWindowVisibility(bool visible)
