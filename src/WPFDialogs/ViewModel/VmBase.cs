@@ -15,8 +15,7 @@ namespace UpdaterWrapperDotNet.WPFDialogs.ViewModel
             PropertyChangedEventHandler handler = PropertyChanged;
             if (null != handler)
             {
-                PropertyChangedEventArgs e = new PropertyChangedEventArgs(propertyName);
-                handler(this, e);
+                handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }
