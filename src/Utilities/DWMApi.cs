@@ -67,8 +67,7 @@ namespace UpdaterWrapperDotNet.Utilities
                         // The attribute means "transitions disabled", so enabling transitions
                         // writes 0 and disabling writes 1.
                         int val = bEnable ? 0 : 1;
-                        // The size argument 4 is the byte size of the int being passed.
-                        if (DwmSetWindowAttribute(h.Handle, DWMWINDOWATTRIBUTE.DWMWA_TRANSITIONS_FORCEDISABLED, ref val, 4) == 0)
+                        if (DwmSetWindowAttribute(h.Handle, DWMWINDOWATTRIBUTE.DWMWA_TRANSITIONS_FORCEDISABLED, ref val, sizeof(int)) == 0)
                         {
                             return true;
                         }
